@@ -87,7 +87,7 @@ public class Card: MonoBehaviour,
 		  if (endsTurn) //quick action doesn't end turn
 			  transform.Find("Quick Action").gameObject.SetActive(false);
 
-		  if (rarity == Rarity.Curse)
+		  if (rarity == Rarity.Wound)
 			  typeObj.text = "Wound";
 		  else
 			  typeObj.text = rarity + " " + typeDescription;
@@ -96,7 +96,7 @@ public class Card: MonoBehaviour,
 
 		  transform.Find("Card Glow").GetComponent<Image>().color = typeObj.color;
 
-		  if (playability == Playability.Blocked)
+		  if (playability == Playability.Attack)
 			  transform.Find("Stat-Buff").gameObject.SetActive(false);
 		  else if (playability == Playability.Buff)
 			  transform.Find("Stat-Attack").gameObject.SetActive(false);

@@ -4,6 +4,7 @@ public class GameInitializer : MonoBehaviour
 {
     public GameObject travelCardPrefab;
     public GameObject monsterCardPrefab;
+    public GameObject cardPrefab;
 
     /// <summary>
     /// Encounters are built before monsters. This works only because onCardDrawn lambdas call
@@ -14,6 +15,7 @@ public class GameInitializer : MonoBehaviour
     {
         CreateEncounters();
         CreateMonsters();
+        CreateCards();
     }
     void CreateMonsters()
     {
@@ -205,6 +207,79 @@ public class GameInitializer : MonoBehaviour
             }
         });
         GameManager.instance.monsterDatabase.Add(necromancer.title, necromancer);
+    }
+    void CreateCards()
+    {
+        GameManager.instance.cardDatabase = new Dictionary<string, Card>();
+
+        // Hand keeps the title, description, cost and turn ending of the card's own defaults.
+        Card hand = CreateCardPrototype();
+        hand.rarity = Rarity.Starter;
+        hand.playability = Playability.Attack;
+        hand.attack = 1;
+        hand.onPlayedMonster += ((c, m) => c.DealDamage(m, c.CalculatedAttack()));
+        GameManager.instance.cardDatabase.Add(hand.title, hand);
+
+        Card foot = CreateCardPrototype();
+        foot.title = "Foot";
+        foot.description = "Kick your enemy for 2 damage.";
+        foot.rarity = Rarity.Common;
+        foot.playability = Playability.Attack;
+        foot.attack = 2;
+        foot.endCost = 3;
+        foot.onPlayedMonster += ((c, m) => c.DealDamage(m, c.CalculatedAttack()));
+        GameManager.instance.cardDatabase.Add(foot.title, foot);
+
+        Card head = CreateCardPrototype();
+        head.title = "Head";
+        head.description = "Headbutt your enemy for 1 damage and stun it.";
+        head.rarity = Rarity.Rare;
+        head.playability = Playability.Attack;
+        head.attack = 1;
+        head.endCost = 3;
+        head.onPlayedMonster += ((c, m) =>
+        {
+            m.GetComponentInChildren<ConditionBox>().conditions.Add(Condition.Stunned);
+            c.DealDamage(m, c.CalculatedAttack());
+        });
+        GameManager.instance.cardDatabase.Add(head.title, head);
+
+        Card legs = CreateCardPrototype();
+        legs.title = "Legs";
+        legs.description = "Your next 2 cards don't end your turn.";
+        legs.rarity = Rarity.Epic;
+        legs.playability = Playability.Buff;
+        legs.attack = 2;
+        legs.endCost = 1;
+        legs.endsTurn = false;
+        legs.onPlayed += (c => GameManager.instance.quickCasts += c.CalculatedAttack());
+        GameManager.instance.cardDatabase.Add(legs.title, legs);
+
+        Card thickSkin = CreateCardPrototype();
+        thickSkin.title = "Thick Skin";
+        thickSkin.description = "While in your hand, melee attacks deal 1 less damage.";
+        thickSkin.rarity = Rarity.Legendary;
+        thickSkin.playability = Playability.Utility;
+        thickSkin.attack = 0;
+        thickSkin.endCost = 0;
+        // No play action, so it can't be played: it only works from the hand.
+        thickSkin.onPlayerDamaged += ((c, m, damage) =>
+            m.type == MonsterType.Melee ? System.Math.Max(0, damage - 1) : damage);
+        GameManager.instance.cardDatabase.Add(thickSkin.title, thickSkin);
+
+        Deck playerDeck = Utilities.PlayerDeck().GetComponent<Deck>();
+        for (int i = 0; i < 10; i++)
+            playerDeck.AddCard(GameManager.instance.CreateCard("Hand"));
+    }
+    /// <summary>
+    /// Like the monsters, each card prototype is parented here and deactivated, kept as a template.
+    /// </summary>
+    Card CreateCardPrototype()
+    {
+        Card card = ((GameObject) GameObject.Instantiate(cardPrefab)).GetComponent<Card>();
+        card.transform.SetParent(this.transform);
+        card.gameObject.SetActive(false);
+        return card;
     }
     void CreateEncounters()
     {
