@@ -212,12 +212,15 @@ public class GameInitializer : MonoBehaviour
     {
         GameManager.instance.cardDatabase = new Dictionary<string, Card>();
 
+        // The plain attack: the card's attack as damage to the monster it is dropped on.
+        System.Action<Card, Monster> hit = (c, m) => c.DealDamage(m, c.CalculatedAttack());
+
         // Hand keeps the title, description, cost and turn ending of the card's own defaults.
         Card hand = CreateCardPrototype();
         hand.rarity = Rarity.Starter;
         hand.playability = Playability.Attack;
         hand.attack = 1;
-        hand.onPlayedMonster += ((c, m) => c.DealDamage(m, c.CalculatedAttack()));
+        hand.onPlayedMonster += hit;
         GameManager.instance.cardDatabase.Add(hand.title, hand);
 
         Card foot = CreateCardPrototype();
@@ -227,7 +230,7 @@ public class GameInitializer : MonoBehaviour
         foot.playability = Playability.Attack;
         foot.attack = 2;
         foot.endCost = 3;
-        foot.onPlayedMonster += ((c, m) => c.DealDamage(m, c.CalculatedAttack()));
+        foot.onPlayedMonster += hit;
         GameManager.instance.cardDatabase.Add(foot.title, foot);
 
         Card head = CreateCardPrototype();
@@ -240,7 +243,7 @@ public class GameInitializer : MonoBehaviour
         head.onPlayedMonster += ((c, m) =>
         {
             m.GetComponentInChildren<ConditionBox>().conditions.Add(Condition.Stunned);
-            c.DealDamage(m, c.CalculatedAttack());
+            hit(c, m);
         });
         GameManager.instance.cardDatabase.Add(head.title, head);
 
