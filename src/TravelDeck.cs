@@ -62,6 +62,7 @@ public class TravelDeck : MonoBehaviour {
             List<TravelCard> encounterSet = encounterSets.Dequeue ();
 
             foreach (TravelCard tc in encounterSet) {
+                if (tc == null) continue; // an unknown name left null in the set
                 // Looks the card up again by its sibling index under this deck, so the set's cards
                 // must still be children here.
                 TravelCard card = transform.GetChild (tc.transform.GetSiblingIndex ()).GetComponent<TravelCard> ();
