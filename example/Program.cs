@@ -35,7 +35,7 @@ public static class Program
     {
         List<Transform> offered = Children(GameObject.Find("Encounter Choices"));
         List<Transform> hand = Children(Utilities.PlayerHand());
-        List<Transform> monsters = Children(GameObject.Find("Monster Container"));
+        List<Monster> monsters = GameManager.instance.AllMonsters();
         int n = 0, m = 0;
         bool numbers = words.Length > 1 && int.TryParse(words[1], out n) && (words.Length < 3 || int.TryParse(words[2], out m));
 
@@ -89,10 +89,10 @@ public static class Program
         if (encounters.Count > 0)
             Console.WriteLine("Encounter: " + TextOf(encounters[encounters.Count - 1].Find("Title")));
 
-        List<Transform> monsters = Children(GameObject.Find("Monster Container"));
+        List<Monster> monsters = GameManager.instance.AllMonsters();
         for (int i = 0; i < monsters.Count; i++)
         {
-            Transform monster = monsters[i];
+            Transform monster = monsters[i].transform;
             string speech = TextOf(monster.Find("Speech"));
             Console.WriteLine("  Monster " + (i + 1) + ": " + TextOf(monster.Find("Title")) + ", " + TextOf(monster.Find("Hit Points")) + " HP"
                 + (string.IsNullOrEmpty(speech) ? "" : ", says \"" + speech + "\"") + Listed(monster.Find("Conditions")));

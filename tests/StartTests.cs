@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,15 +10,13 @@ public class StartTests
     [Fact]
     public void FirstFramesOfferTheFirstEncounterWithAFullHand()
     {
-        Scene.Load();
-        PlayerLoop.Frame(1 / 60f);
-        PlayerLoop.Frame(1 / 60f);
+        Play.Start();
 
         Assert.Equal(7, GameManager.instance.monsterDatabase.Count);
         Assert.Equal(8, GameObject.Find("Travel Card Container").GetComponent<TravelDeck>().encounterDatabase.Count);
         TravelCard offered = Assert.Single(GameObject.Find("Encounter Choices").transform.GetComponentsInChildren<TravelCard>());
         Assert.Equal("Orc Party", offered.transform.Find("Title").GetComponent<Text>().text);
-        Card[] hand = Utilities.PlayerHand().transform.GetComponentsInChildren<Card>();
+        Card[] hand = Play.Hand();
         Assert.Equal(5, hand.Length);
         Assert.All(hand, card => Assert.Equal("Hand", card.title));
         Assert.Equal(5, Utilities.PlayerDeck().transform.childCount);
