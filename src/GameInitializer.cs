@@ -25,7 +25,7 @@ public class GameInitializer : MonoBehaviour
 
         // Each prototype is parented here and deactivated. It is kept as a template under its
         // title, not placed into play.
-        Monster dragon = ((GameObject) GameObject.Instantiate(monsterCardPrefab)).GetComponent<Monster>();
+        Monster dragon = GameObject.Instantiate(monsterCardPrefab).GetComponent<Monster>();
         dragon.transform.SetParent(this.transform);
         dragon.gameObject.SetActive(false);
         dragon.title = "The Dragon";
@@ -76,7 +76,7 @@ public class GameInitializer : MonoBehaviour
         // SpawnMonster looks monsters up by this title. Encounter strings must match it exactly.
         GameManager.instance.monsterDatabase.Add(dragon.title, dragon);
 
-        Monster orc = ((GameObject) GameObject.Instantiate(monsterCardPrefab)).GetComponent<Monster>();
+        Monster orc = GameObject.Instantiate(monsterCardPrefab).GetComponent<Monster>();
         orc.transform.SetParent(this.transform);
         orc.gameObject.SetActive(false);
         orc.title = "Orc";
@@ -103,7 +103,7 @@ public class GameInitializer : MonoBehaviour
         });
         GameManager.instance.monsterDatabase.Add(orc.title, orc);
 
-        orc = ((GameObject) GameObject.Instantiate(monsterCardPrefab)).GetComponent<Monster>();
+        orc = GameObject.Instantiate(monsterCardPrefab).GetComponent<Monster>();
         orc.transform.SetParent(this.transform);
         orc.gameObject.SetActive(false);
         orc.title = "Orc Underboss";
@@ -116,7 +116,7 @@ public class GameInitializer : MonoBehaviour
             GameManager.instance.DamagePlayer(m.attack, m);
         });
         GameManager.instance.monsterDatabase.Add(orc.title, orc);
-        orc = ((GameObject) GameObject.Instantiate(monsterCardPrefab)).GetComponent<Monster>();
+        orc = GameObject.Instantiate(monsterCardPrefab).GetComponent<Monster>();
         orc.transform.SetParent(this.transform);
         orc.gameObject.SetActive(false);
         orc.title = "Orc Shaman";
@@ -151,7 +151,7 @@ public class GameInitializer : MonoBehaviour
 
         GameManager.instance.monsterDatabase.Add(orc.title, orc);
 
-        orc = ((GameObject) GameObject.Instantiate(monsterCardPrefab)).GetComponent<Monster>();
+        orc = GameObject.Instantiate(monsterCardPrefab).GetComponent<Monster>();
         orc.transform.SetParent(this.transform);
         orc.gameObject.SetActive(false);
         orc.title = "Orc Commander";
@@ -165,7 +165,7 @@ public class GameInitializer : MonoBehaviour
         });
         GameManager.instance.monsterDatabase.Add(orc.title, orc);
 
-        Monster skeleton = ((GameObject) GameObject.Instantiate(monsterCardPrefab)).GetComponent<Monster>();
+        Monster skeleton = GameObject.Instantiate(monsterCardPrefab).GetComponent<Monster>();
         skeleton.transform.SetParent(this.transform);
         skeleton.gameObject.SetActive(false);
         skeleton.title = "Skeleton";
@@ -180,7 +180,7 @@ public class GameInitializer : MonoBehaviour
         });
         GameManager.instance.monsterDatabase.Add(skeleton.title, skeleton);
 
-        Monster necromancer = ((GameObject) GameObject.Instantiate(monsterCardPrefab)).GetComponent<Monster>();
+        Monster necromancer = GameObject.Instantiate(monsterCardPrefab).GetComponent<Monster>();
         necromancer.transform.SetParent(this.transform);
         necromancer.gameObject.SetActive(false);
         necromancer.title = "Necromancer";
@@ -279,7 +279,7 @@ public class GameInitializer : MonoBehaviour
     /// </summary>
     Card CreateCardPrototype()
     {
-        Card card = ((GameObject) GameObject.Instantiate(cardPrefab)).GetComponent<Card>();
+        Card card = GameObject.Instantiate(cardPrefab).GetComponent<Card>();
         card.transform.SetParent(this.transform);
         card.gameObject.SetActive(false);
         return card;
@@ -290,8 +290,7 @@ public class GameInitializer : MonoBehaviour
         // returns null and the chained GetComponent call throws.
         TravelDeck td = GameObject.Find("Travel Card Container").GetComponent<TravelDeck>();
 
-        GameObject newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        TravelCard encounter = newEncounter.GetComponent<TravelCard>();
+        TravelCard encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         encounter.title = "Orc Party";
         encounter.description = "You kick open the door and see three orcs drinking tea. " +
                        "They are upset at the interruption.";
@@ -309,8 +308,7 @@ public class GameInitializer : MonoBehaviour
         };
         td.AddEncounterToDatabase(encounter);
 
-        newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        encounter = newEncounter.GetComponent<TravelCard>();
+        encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         encounter.title = "Orc Patrol";
         encounter.description = "The fact that they don't seem surprised to see " +
                       "you makes you a little nervous.";
@@ -326,8 +324,7 @@ public class GameInitializer : MonoBehaviour
         };
         td.AddEncounterToDatabase(encounter);
 
-        newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        encounter = newEncounter.GetComponent<TravelCard>();
+        encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         encounter.title = "Orc Press-Gang";
         encounter.description = "Looking for new recruits.  Or people they can feed " +
                        "to new recruits.";
@@ -343,8 +340,7 @@ public class GameInitializer : MonoBehaviour
         };
         td.AddEncounterToDatabase(encounter);
 
-        newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        encounter = newEncounter.GetComponent<TravelCard>();
+        encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         encounter.title = "Orc Boss Fight";
         encounter.description = "You're pretty sure this is how you get the good loot.";
         encounter.onCardDrawn = () =>
@@ -361,8 +357,7 @@ public class GameInitializer : MonoBehaviour
         };
         td.AddEncounterToDatabase(encounter);
 
-        newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        encounter = newEncounter.GetComponent<TravelCard>();
+        encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         encounter.title = "Necrorkancy";
         encounter.description = "And I thought LIVING orcs smelled bad!";
         encounter.onCardDrawn = () =>
@@ -376,8 +371,7 @@ public class GameInitializer : MonoBehaviour
         };
         td.AddEncounterToDatabase(encounter);
 
-        newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        encounter = newEncounter.GetComponent<TravelCard>();
+        encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         encounter.title = "ORC SMASH";
         encounter.description = "That's...a lot of orc.";
         encounter.onCardDrawn = () =>
@@ -392,8 +386,7 @@ public class GameInitializer : MonoBehaviour
         };
         td.AddEncounterToDatabase(encounter);
 
-        newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        encounter = newEncounter.GetComponent<TravelCard>();
+        encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         encounter.title = "Undead Band";
         encounter.description = "You should see the drummer!";
         encounter.onCardDrawn = () =>
@@ -408,8 +401,7 @@ public class GameInitializer : MonoBehaviour
         };
         td.AddEncounterToDatabase(encounter);
 
-        newEncounter = (GameObject) GameObject.Instantiate(travelCardPrefab);
-        encounter = newEncounter.GetComponent<TravelCard>();
+        encounter = GameObject.Instantiate(travelCardPrefab).GetComponent<TravelCard>();
         // The title is shared with the monster "The Dragon". The two live in separate databases,
         // so there is no clash.
         encounter.title = "The Dragon";
