@@ -87,8 +87,7 @@ public class GameInitializer : MonoBehaviour
         {
             // Int Random.Range excludes 2, so 0 and 1 are equally likely. Half the time the Orc
             // skips its attack.
-            var randomFactor = Random.Range(0, 2);
-            switch (randomFactor)
+            switch (Random.Range(0, 2))
             {
                 case 0:
                     m.DoMonsterSpeech("Orc smash weird-looking human...but not this turn.");
@@ -134,8 +133,7 @@ public class GameInitializer : MonoBehaviour
                 m.animationToUse = "Cast";
                 // Heals every monster in play, the Shaman included, by 1 each, which matches the
                 // "heals himself and his allies" text.
-                var allMonsters = GameManager.instance.AllMonsters();
-                foreach (var foundMonster in allMonsters)
+                foreach (var foundMonster in GameManager.instance.AllMonsters())
                 {
                     foundMonster.HealMonster(1);
                 }

@@ -21,9 +21,8 @@ public class TravelCard : MonoBehaviour {
         // Removing the button first makes this run only once per card.
         Destroy (GetComponent<Button> ()); // Clicking cards twice messes things up
 
-        GameObject encounterPicker = GameObject.Find ("Encounter Picker");
         GameObject discard = GameObject.Find ("Travel Card Discard");
-        encounterPicker.SetActive (false);
+        GameObject.Find ("Encounter Picker").SetActive (false);
 
         // The effects run before the card and its siblings are moved.
         onCardDrawn.Invoke ();
@@ -44,13 +43,12 @@ public class TravelCard : MonoBehaviour {
             other.SetParent (discard.transform);
             // Discarded cards lose their button so they can no longer be picked.
             Destroy (other.GetComponent<Button> ());
-            other.transform.localPosition = Vector3.zero;
-            other.transform.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
+            other.localPosition = Vector3.zero;
+            other.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
         }
 
-        GameObject inPlay = GameObject.Find ("In-Play Encounter");
         // The picked card leaves the picker last, after the others are moved to the discard.
-        transform.SetParent (inPlay.transform);
+        transform.SetParent (GameObject.Find ("In-Play Encounter").transform);
         transform.localPosition = Vector3.zero;
         transform.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
     }
