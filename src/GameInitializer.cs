@@ -53,8 +53,8 @@ public class GameInitializer : MonoBehaviour
                 m.type = MonsterType.Ranged;
                 GameManager.instance.DamagePlayer(m.attack * 2, m);
                 m.type = MonsterType.Melee;
-                // Resets the breath cycle. If the count drops once per turn, this gives a few
-                // normal turns, then a "Deep Breath" warning at 1, then the breath.
+                // Resets the breath cycle. The count drops after every monster turn, so this gives
+                // two normal turns, then a "Deep Breath" warning at 1, then the breath.
                 m.cooldown[0] = 4;
             }
             else if (Random.Range(0, 3) == 1)
@@ -170,7 +170,6 @@ public class GameInitializer : MonoBehaviour
         skeleton.description = "A rattling bunch of bones.";
         skeleton.hitPoints = 2;
         skeleton.attack = 1;
-        // Marks the Skeleton as undead. Other game code reads this flag.
         skeleton.undead = true;
         skeleton.onMonsterAction += (m =>
         {
@@ -423,7 +422,7 @@ public class GameInitializer : MonoBehaviour
     }
     /// <summary>
     /// Builds the run as a series of sets. Each string must match an encounter title exactly. Sets
-    /// with several titles presumably offer a choice or a random pick inside TravelDeck. Difficulty
+    /// with several titles are offered together in the picker, and the player picks one. Difficulty
     /// rises toward the dragon.
     /// </summary>
     void CreateAdventureDeck() {
