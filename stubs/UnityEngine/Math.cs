@@ -32,8 +32,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-        public static void InitState(int seed) => random = new System.Random(seed);
+        static readonly System.Random random = new System.Random();
         // The max is excluded.
         public static int Range(int min, int max) => random.Next(min, max);
     }
